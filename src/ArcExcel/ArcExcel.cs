@@ -1,4 +1,3 @@
-using ESRI.ArcGIS.DataSourcesGDB;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using ESRI.ArcGIS.Framework;
@@ -6,17 +5,8 @@ using Excel = Microsoft.Office.Interop.Excel;
 using ESRI.ArcGIS.ArcMapUI;
 using System.Windows.Forms;
 using ESRI.ArcGIS.Carto;
-using ESRI.ArcGIS.Controls;
-using ESRI.ArcGIS.DataSourcesFile;
-using ESRI.ArcGIS.Editor;
-using ESRI.ArcGIS.Geoprocessing;
-using ESRI.ArcGIS.SystemUI;
 using ESRI.ArcGIS.esriSystem;
 using ESRI.ArcGIS.Desktop.AddIns;
-using ESRI.ArcGIS.GeoDatabaseUI;
-using ESRI.ArcGIS.DataSourcesOleDB;
-using ESRI.ArcGIS.Display;
-using ESRI.ArcGIS.CatalogUI;
 
 
 namespace ArcExcel

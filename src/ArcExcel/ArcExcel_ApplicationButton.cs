@@ -4,16 +4,9 @@ using ESRI.ArcGIS.ArcMapUI;
 using ESRI.ArcGIS.Geodatabase;
 using ESRI.ArcGIS.Geometry;
 using ESRI.ArcGIS.Carto;
-using ESRI.ArcGIS.GeoDatabaseUI; //For the UID object
-using ESRI.ArcGIS.DataSourcesGDB;
-using ESRI.ArcGIS.Display;
-using stdole;
 using ESRI.ArcGIS.esriSystem;
 using Excel = Microsoft.Office.Interop.Excel;   // Excel lib 
-using ESRI.ArcGIS.DataSourcesFile;
-using ESRI.ArcGIS.Catalog;
 using System.Windows.Forms;
-using ESRI.ArcGIS.DataSourcesOleDB;
 
 namespace ArcExcel
 {

@@ -822,7 +822,7 @@ namespace ArcExcel
 
                 xlApp.DisplayAlerts = true;
                 xlWorkbook = xlApp.Workbooks.Add(System.Reflection.Missing.Value);
-                xlWorksheet = xlWorkbook.Worksheets[1];
+                xlWorksheet = (Worksheet)xlWorkbook.Worksheets[1];
 
                 xlRange = xlWorksheet.Cells;
                 xlWorksheet.Name = name;
@@ -835,25 +835,25 @@ namespace ArcExcel
                         // A one-dimensional string array assigned to a 1-by-N range fills the
                         // header row across. layerData fills from A2 down, one array row per sheet
                         // row.
-                        xlWorksheet.Range["A1"].Resize[1, inputCheckedFields.Length].Value = inputCheckedFields; // Populate Field Names
-                        xlWorksheet.Range["A1"].Resize[1, inputCheckedFields.Length].Font.Bold = true; // Bold Field Names
-                        xlWorksheet.Range["A1"].Resize[1, inputCheckedFields.Length].Interior.Color = ColorTranslator.ToOle(Color.FromArgb(204, 204, 204));
-                        xlWorksheet.Range["A1"].Resize[1, inputCheckedFields.Length].Borders.Color = Color.Black.ToArgb();
-                        xlWorksheet.Range["A1"].Resize[1, inputCheckedFields.Length].HorizontalAlignment = Microsoft.Office.Interop.Excel.XlHAlign.xlHAlignCenter;
+                        xlWorksheet["A1"].get_Resize(1, inputCheckedFields.Length).set_Value(System.Reflection.Missing.Value, inputCheckedFields); // Populate Field Names
+                        xlWorksheet["A1"].get_Resize(1, inputCheckedFields.Length).Font.Bold = true; // Bold Field Names
+                        xlWorksheet["A1"].get_Resize(1, inputCheckedFields.Length).Interior.Color = ColorTranslator.ToOle(Color.FromArgb(204, 204, 204));
+                        xlWorksheet["A1"].get_Resize(1, inputCheckedFields.Length).Borders.Color = Color.Black.ToArgb();
+                        xlWorksheet["A1"].get_Resize(1, inputCheckedFields.Length).HorizontalAlignment = Microsoft.Office.Interop.Excel.XlHAlign.xlHAlignCenter;
 
                         // Input Attribute Data
-                        xlWorksheet.Range["A2"].Resize[layerData.GetLength(0), inputCheckedFields.Length].Value = layerData; // Populate data
+                        xlWorksheet["A2"].get_Resize(layerData.GetLength(0), inputCheckedFields.Length).set_Value(System.Reflection.Missing.Value, layerData); // Populate data
                     }
                     else // Keep Fields and Data in order as they appear in ArcMap
                     {
-                        xlWorksheet.Range["A1"].Resize[1, fieldListAlias.Length].Value = fieldListAlias; // Populate Field Names
-                        xlWorksheet.Range["A1"].Resize[1, fieldListAlias.Length].Font.Bold = true; // Bold Field Names
-                        xlWorksheet.Range["A1"].Resize[1, fieldListAlias.Length].Interior.Color = ColorTranslator.ToOle(Color.FromArgb(204, 204, 204));
-                        xlWorksheet.Range["A1"].Resize[1, fieldListAlias.Length].Borders.Color = Color.Black.ToArgb();
-                        xlWorksheet.Range["A1"].Resize[1, fieldListAlias.Length].HorizontalAlignment = Microsoft.Office.Interop.Excel.XlHAlign.xlHAlignCenter;
+                        xlWorksheet["A1"].get_Resize(1, fieldListAlias.Length).set_Value(System.Reflection.Missing.Value, fieldListAlias); // Populate Field Names
+                        xlWorksheet["A1"].get_Resize(1, fieldListAlias.Length).Font.Bold = true; // Bold Field Names
+                        xlWorksheet["A1"].get_Resize(1, fieldListAlias.Length).Interior.Color = ColorTranslator.ToOle(Color.FromArgb(204, 204, 204));
+                        xlWorksheet["A1"].get_Resize(1, fieldListAlias.Length).Borders.Color = Color.Black.ToArgb();
+                        xlWorksheet["A1"].get_Resize(1, fieldListAlias.Length).HorizontalAlignment = Microsoft.Office.Interop.Excel.XlHAlign.xlHAlignCenter;
 
                         // Input Attribute Data
-                        xlWorksheet.Range["A2"].Resize[layerData.GetLength(0), fieldListAlias.Length].Value = layerData; // Populate data
+                        xlWorksheet["A2"].get_Resize(layerData.GetLength(0), fieldListAlias.Length).set_Value(System.Reflection.Missing.Value, layerData); // Populate data
                     }
                 }
                 else // Output Field Names instead of aliases
@@ -861,26 +861,26 @@ namespace ArcExcel
                     if (app == true) // Output Field Names that are checked
                     {
                         // Input Field Headers
-                        xlWorksheet.Range["A1"].Resize[1, inputCheckedFields.Length].Value = inputCheckedFields; // Populate Field Names
-                        xlWorksheet.Range["A1"].Resize[1, inputCheckedFields.Length].Font.Bold = true; // Bold Field Names
-                        xlWorksheet.Range["A1"].Resize[1, inputCheckedFields.Length].Interior.Color = ColorTranslator.ToOle(Color.FromArgb(204, 204, 204));
-                        xlWorksheet.Range["A1"].Resize[1, inputCheckedFields.Length].Borders.Color = Color.Black.ToArgb();
-                        xlWorksheet.Range["A1"].Resize[1, inputCheckedFields.Length].HorizontalAlignment = Microsoft.Office.Interop.Excel.XlHAlign.xlHAlignCenter;
+                        xlWorksheet["A1"].get_Resize(1, inputCheckedFields.Length).set_Value(System.Reflection.Missing.Value, inputCheckedFields); // Populate Field Names
+                        xlWorksheet["A1"].get_Resize(1, inputCheckedFields.Length).Font.Bold = true; // Bold Field Names
+                        xlWorksheet["A1"].get_Resize(1, inputCheckedFields.Length).Interior.Color = ColorTranslator.ToOle(Color.FromArgb(204, 204, 204));
+                        xlWorksheet["A1"].get_Resize(1, inputCheckedFields.Length).Borders.Color = Color.Black.ToArgb();
+                        xlWorksheet["A1"].get_Resize(1, inputCheckedFields.Length).HorizontalAlignment = Microsoft.Office.Interop.Excel.XlHAlign.xlHAlignCenter;
 
                         // Input Attribute Data
-                        xlWorksheet.Range["A2"].Resize[layerData.GetLength(0), inputCheckedFields.Length].Value = layerData; // Populate data
+                        xlWorksheet["A2"].get_Resize(layerData.GetLength(0), inputCheckedFields.Length).set_Value(System.Reflection.Missing.Value, layerData); // Populate data
                     }
                     else // Output Field Names
                     {
                         // Input Field Headers
-                        xlWorksheet.Range["A1"].Resize[1, fieldList_fullName.Length].Value = fieldList_fullName; // Populate Field Names
-                        xlWorksheet.Range["A1"].Resize[1, fieldList_fullName.Length].Font.Bold = true; // Bold Field Names
-                        xlWorksheet.Range["A1"].Resize[1, fieldList_fullName.Length].Interior.Color = ColorTranslator.ToOle(Color.FromArgb(204, 204, 204));
-                        xlWorksheet.Range["A1"].Resize[1, fieldList_fullName.Length].Borders.Color = Color.Black.ToArgb();
-                        xlWorksheet.Range["A1"].Resize[1, fieldList_fullName.Length].HorizontalAlignment = Microsoft.Office.Interop.Excel.XlHAlign.xlHAlignCenter;
+                        xlWorksheet["A1"].get_Resize(1, fieldList_fullName.Length).set_Value(System.Reflection.Missing.Value, fieldList_fullName); // Populate Field Names
+                        xlWorksheet["A1"].get_Resize(1, fieldList_fullName.Length).Font.Bold = true; // Bold Field Names
+                        xlWorksheet["A1"].get_Resize(1, fieldList_fullName.Length).Interior.Color = ColorTranslator.ToOle(Color.FromArgb(204, 204, 204));
+                        xlWorksheet["A1"].get_Resize(1, fieldList_fullName.Length).Borders.Color = Color.Black.ToArgb();
+                        xlWorksheet["A1"].get_Resize(1, fieldList_fullName.Length).HorizontalAlignment = Microsoft.Office.Interop.Excel.XlHAlign.xlHAlignCenter;
 
                         // Input Attribute Data
-                        xlWorksheet.Range["A2"].Resize[layerData.GetLength(0), fieldList_fullName.Length].Value = layerData; // Populate data
+                        xlWorksheet["A2"].get_Resize(layerData.GetLength(0), fieldList_fullName.Length).set_Value(System.Reflection.Missing.Value, layerData); // Populate data
                     }
                 }
 
@@ -894,8 +894,8 @@ namespace ArcExcel
                     // The timestamp goes three rows below the last data row. For example, 10 data
                     // rows occupy rows 2 to 11, and the stamp lands in row 14.
                     int index = layerData.GetLength(0) + 4;
-                    xlApp.Cells[index, 1].Value = "Export Date: " + System.DateTime.Now;
-                    xlApp.Cells[index, 1].Font.Bold = true;
+                    ((Range)xlApp.Cells[index, 1]).set_Value(System.Reflection.Missing.Value, "Export Date: " + System.DateTime.Now);
+                    ((Range)xlApp.Cells[index, 1]).Font.Bold = true;
                 }
 
                 // Excel is left open and visible for the user. The interop objects are never

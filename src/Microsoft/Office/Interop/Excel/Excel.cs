@@ -250,4 +250,87 @@ namespace Microsoft.Office.Interop.Excel
 			get;
 		}
 	}
+
+	[ComImport]
+	[Guid("000208D5-0000-0000-C000-000000000046")]
+	[TypeIdentifier]
+	[CoClass(typeof(ApplicationClass))]
+	public interface Application
+	{
+		Workbooks Workbooks
+		{
+			[DispId(572)]
+			[return: MarshalAs(UnmanagedType.Interface)]
+			get;
+		}
+
+		/// <summary>
+		/// The cells of the active worksheet.
+		/// </summary>
+		Range Cells
+		{
+			[DispId(238)]
+			[return: MarshalAs(UnmanagedType.Interface)]
+			get;
+		}
+
+		bool DisplayAlerts
+		{
+			[DispId(343)]
+			get;
+			[DispId(343)]
+			[param: In]
+			set;
+		}
+
+		bool Visible
+		{
+			[DispId(558)]
+			get;
+			[DispId(558)]
+			[param: In]
+			set;
+		}
+	}
+
+	[ComImport]
+	[Guid("000208DA-0000-0000-C000-000000000046")]
+	[TypeIdentifier]
+	public interface Workbook
+	{
+		Sheets Worksheets
+		{
+			[DispId(494)]
+			[return: MarshalAs(UnmanagedType.Interface)]
+			get;
+		}
+	}
+
+	[ComImport]
+	[Guid("000208D7-0000-0000-C000-000000000046")]
+	[TypeIdentifier]
+	public interface Sheets
+	{
+		/// <summary>
+		/// Default member with DispId 0. Worksheets[1] is the first sheet, as an object that the
+		/// caller casts.
+		/// </summary>
+		[IndexerName("_Default")]
+		object this[[In][MarshalAs(UnmanagedType.Struct)] object Index]
+		{
+			[DispId(0)]
+			[return: MarshalAs(UnmanagedType.IDispatch)]
+			get;
+		}
+	}
+
+	/// <summary>
+	/// The coclass interface of _Worksheet.
+	/// </summary>
+	[ComImport]
+	[Guid("000208D8-0000-0000-C000-000000000046")]
+	[TypeIdentifier]
+	public interface Worksheet : _Worksheet
+	{
+	}
 }
