@@ -547,11 +547,7 @@ namespace ArcExcel
                                 else if (tempSubtypeValue != "")
                                 {
                                     currentSubtype = int.Parse(tempSubtypeValue);
-                                    // fieldList_fullName is indexed by the position among the
-                                    // checked fields, but it lists every visible field. The two
-                                    // line up only when all visible fields are checked in table
-                                    // order.
-                                    subtypeDomain = subtypes.get_Domain(currentSubtype, fieldList_fullName[mn]); // mn
+                                    subtypeDomain = subtypes.get_Domain(currentSubtype, pRow.Fields.get_Field(fieldIndex).Name);
                                     if (subtypeDomain != null)
                                     {
                                         cvDomainSub = subtypeDomain as ICodedValueDomain2;
