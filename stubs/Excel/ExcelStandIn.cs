@@ -77,7 +77,7 @@ namespace Microsoft.Office.Interop.Excel
 
     public class WorksheetClass : Worksheet
     {
-        private const int MaxRows = 1048576;
+        internal const int MaxRows = 1048576;
         private const int MaxColumns = 16384;
         private readonly Dictionary<KeyValuePair<int, int>, Cell> cells = new Dictionary<KeyValuePair<int, int>, Cell>();
 
@@ -164,7 +164,7 @@ namespace Microsoft.Office.Interop.Excel
             set { ((RangeClass)this[RowIndex, ColumnIndex]).set_Value(Type.Missing, value); }
         }
 
-        public Range EntireColumn { get { return new RangeClass(sheet, 1, column, 1048576, columns); } }
+        public Range EntireColumn { get { return new RangeClass(sheet, 1, column, WorksheetClass.MaxRows, columns); } }
 
         public object get_Value(object RangeValueDataType)
         {
