@@ -72,9 +72,7 @@ namespace ESRI.ArcGIS.Geodatabase
 
     public enum esriFieldType
     {
-        esriFieldTypeSmallInteger,
         esriFieldTypeInteger,
-        esriFieldTypeSingle,
         esriFieldTypeDouble,
         esriFieldTypeString,
         esriFieldTypeDate,
