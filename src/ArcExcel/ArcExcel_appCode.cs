@@ -62,11 +62,12 @@ namespace ArcExcel
                 application = ArcMap.Application;
                 mxDocument = (IMxDocument)application.Document;
 
-                // With no input fields, the document's selected item is cast to ITableFields.
-                // dataSource then must already have been set by GetSelectedItem.
+                // With no input fields, the item selected in the contents view that GetSelectedItem
+                // chose is cast to ITableFields. dataSource then must already have been set by
+                // GetSelectedItem.
                 if (inputTableFields == null)
                 {
-                    tableFields = (ITableFields)mxDocument.SelectedItem;
+                    tableFields = (ITableFields)contentsView.SelectedItem;
                 }
                 else
                 {
@@ -138,19 +139,17 @@ namespace ArcExcel
                 object tempSelectedItem = contentsView.SelectedItem;
 
                 // If there is no selected item in the table of contents, check next view.
-                if (tempSelectedItem.ToString() == "")
+                if (Convert.ToString(tempSelectedItem) == "")
                 {
                     contentsView = GetContentsViewFromArcMap(ArcMap.Application, 1);
                     tempSelectedItem = contentsView.SelectedItem;
                 }
 
                 // If there is no selected item in the table of contents, check next view.
-                if (tempSelectedItem.ToString() == "")
+                if (Convert.ToString(tempSelectedItem) == "")
                 {
                     contentsView = GetContentsViewFromArcMap(ArcMap.Application, 2);
-                    // This tests the current contents view, not view 2. So view 2's item is used
-                    // only when the current view has a selection.
-                    if (mxDocument.CurrentContentsView.SelectedItem.ToString() != "")
+                    if (Convert.ToString(contentsView.SelectedItem) != "")
                     {
                         tempSelectedItem = contentsView.SelectedItem;
                     }

@@ -317,7 +317,7 @@ namespace ESRI.ArcGIS.ArcMapUI
 
     public class ContentsView : IContentsView
     {
-        public object SelectedItem { get; set; } = DBNull.Value;
+        public object SelectedItem { get; set; }
     }
 
     /// <summary>A document with three contents views (the table of contents' lists); the first is current.</summary>

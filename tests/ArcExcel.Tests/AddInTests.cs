@@ -71,7 +71,8 @@ namespace ArcExcel.Tests
         {
             TestHost.Open();
             TestHost.WellsLayer.Selection.Add(TestHost.WellRows[1]);
-            ((ContentsView)TestHost.Document.CurrentContentsView).SelectedItem = TestHost.WellsLayer;
+            // Nothing is selected in the current view, so the next view's item is exported.
+            ((ContentsView)TestHost.Document.get_ContentsView(1)).SelectedItem = TestHost.WellsLayer;
 
             string[] sheet = TestHost.Output(() => new ArcExcel_appCode().QuickExport());
             Assert.Equal(new[] { "Wells", "OBJECTID\tWell Type\tStatus\tDepth\tOwner\tPump Type", "2\tOil\tAbandoned\t300\t'0042\tSubmersible" }, sheet);
