@@ -286,9 +286,13 @@ namespace ArcExcel
             int currentSubtype;
             string dataType;
 
-            // The loops below are do/while and read pRow before testing it. With zero rows,
-            // NextRow returns null, and the first FindFieldByAliasName throws.
+            // The loops below are do/while and read pRow before testing it, so with zero rows
+            // layerData is left empty.
             pRow = tableCursor.NextRow();
+            if (pRow == null)
+            {
+                return;
+            }
 
             if (geodatabase == true)
             {
@@ -487,6 +491,10 @@ namespace ArcExcel
             string dataType;
 
             pRow = tableCursor.NextRow();
+            if (pRow == null)
+            {
+                return;
+            }
             if (geodatabase == true)
             {
                 if (inputSubdomain == true)
@@ -836,8 +844,12 @@ namespace ArcExcel
                         xlWorksheet["A1"].get_Resize(1, inputCheckedFields.Length).Borders.Color = Color.Black.ToArgb();
                         xlWorksheet["A1"].get_Resize(1, inputCheckedFields.Length).HorizontalAlignment = Microsoft.Office.Interop.Excel.XlHAlign.xlHAlignCenter;
 
-                        // Input Attribute Data
-                        xlWorksheet["A2"].get_Resize(layerData.GetLength(0), inputCheckedFields.Length).set_Value(System.Reflection.Missing.Value, layerData); // Populate data
+                        // Input Attribute Data. Excel takes no range of zero rows, so a table without rows
+                        // gets its headers only.
+                        if (layerData.GetLength(0) > 0)
+                        {
+                            xlWorksheet["A2"].get_Resize(layerData.GetLength(0), inputCheckedFields.Length).set_Value(System.Reflection.Missing.Value, layerData); // Populate data
+                        }
                     }
                     else // Keep Fields and Data in order as they appear in ArcMap
                     {
@@ -848,7 +860,10 @@ namespace ArcExcel
                         xlWorksheet["A1"].get_Resize(1, fieldListAlias.Length).HorizontalAlignment = Microsoft.Office.Interop.Excel.XlHAlign.xlHAlignCenter;
 
                         // Input Attribute Data
-                        xlWorksheet["A2"].get_Resize(layerData.GetLength(0), fieldListAlias.Length).set_Value(System.Reflection.Missing.Value, layerData); // Populate data
+                        if (layerData.GetLength(0) > 0)
+                        {
+                            xlWorksheet["A2"].get_Resize(layerData.GetLength(0), fieldListAlias.Length).set_Value(System.Reflection.Missing.Value, layerData); // Populate data
+                        }
                     }
                 }
                 else // Output Field Names instead of aliases
@@ -863,7 +878,10 @@ namespace ArcExcel
                         xlWorksheet["A1"].get_Resize(1, inputCheckedFields.Length).HorizontalAlignment = Microsoft.Office.Interop.Excel.XlHAlign.xlHAlignCenter;
 
                         // Input Attribute Data
-                        xlWorksheet["A2"].get_Resize(layerData.GetLength(0), inputCheckedFields.Length).set_Value(System.Reflection.Missing.Value, layerData); // Populate data
+                        if (layerData.GetLength(0) > 0)
+                        {
+                            xlWorksheet["A2"].get_Resize(layerData.GetLength(0), inputCheckedFields.Length).set_Value(System.Reflection.Missing.Value, layerData); // Populate data
+                        }
                     }
                     else // Output Field Names
                     {
@@ -875,7 +893,10 @@ namespace ArcExcel
                         xlWorksheet["A1"].get_Resize(1, fieldList_fullName.Length).HorizontalAlignment = Microsoft.Office.Interop.Excel.XlHAlign.xlHAlignCenter;
 
                         // Input Attribute Data
-                        xlWorksheet["A2"].get_Resize(layerData.GetLength(0), fieldList_fullName.Length).set_Value(System.Reflection.Missing.Value, layerData); // Populate data
+                        if (layerData.GetLength(0) > 0)
+                        {
+                            xlWorksheet["A2"].get_Resize(layerData.GetLength(0), fieldList_fullName.Length).set_Value(System.Reflection.Missing.Value, layerData); // Populate data
+                        }
                     }
                 }
 

@@ -64,6 +64,8 @@ namespace ArcExcel.Tests
                 TestHost.WellsLayer.DefinitionExpression = "WELL_TYPE = 1";
                 Assert.Equal(new[] { "WELLS", WellHeaders, "1\tWater\tActive\t120\tSmith\tHand", "3\tWater\t\t80\tJones\tElectric" },
                     form.ExportToExcel());
+                TestHost.WellsLayer.DefinitionExpression = "WELL_TYPE = 3";
+                Assert.Equal(new[] { "WELLS", WellHeaders }, form.ExportToExcel());
 
                 TestHost.WellsLayer.Selection.Add(TestHost.WellRows[1]);
                 Assert.Equal(new[] { "WELLS", WellHeaders, "2\tOil\tAbandoned\t300\t'0042\tSubmersible" }, form.ExportToExcel());
