@@ -232,7 +232,8 @@ namespace ArcExcel
                     LoopThruLayer();
                 }
             }
-            catch { }
+            // Partial data is dropped, so the export stops with its message.
+            catch { layerData = null; }
         } // Ends PopulateLayerArray
 
         // Primarily used when the tool is an application job. Able to change things in layerData population from user-inputs.
@@ -326,8 +327,8 @@ namespace ArcExcel
                                 if (tempSubtypeValue != "")
                                 {
                                     // int.Parse throws on non-integer subtype text. Any exception
-                                    // here is swallowed by the catch in PopulateLayerArray, and
-                                    // the export then runs on partial data.
+                                    // here is caught in PopulateLayerArray, which drops the
+                                    // partial data.
                                     currentSubtype = int.Parse(tempSubtypeValue);
                                     object subtypeName = subtypes.get_SubtypeName(currentSubtype);
                                     object correctValue = DetermineValidData(subtypeName.ToString(), dataType);

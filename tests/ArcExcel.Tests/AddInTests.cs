@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows.Forms;
 using ArcExcel.Internal;
 using ESRI.ArcGIS.ArcMapUI;
+using ESRI.ArcGIS.Geodatabase;
 using Xunit;
 
 namespace ArcExcel.Tests
@@ -76,6 +77,19 @@ namespace ArcExcel.Tests
 
             string[] sheet = TestHost.Output(() => new ArcExcel_appCode().QuickExport());
             Assert.Equal(new[] { "Wells", "OBJECTID\tWell Type\tStatus\tDepth\tOwner\tPump Type", "2\tOil\tAbandoned\t300\t'0042\tSubmersible" }, sheet);
+        }
+
+        [Fact]
+        public void QuickExportOfARowItCannotReadShowsTheMessageAndNoSheet()
+        {
+            TestHost.Open();
+            ((FeatureClass)TestHost.WellsLayer.FeatureClass).AddRow(4, null, 3, 1, 10.0, "Lee", "", 1);
+            ((ContentsView)TestHost.Document.CurrentContentsView).SelectedItem = TestHost.WellsLayer;
+
+            string[] sheet = null;
+            var messages = TestHost.Messages(() => sheet = TestHost.Output(() => new ArcExcel_appCode().QuickExport()));
+            Assert.Equal("Please select a valid layer or table from the ArcMap table of contents...", messages.First());
+            Assert.Empty(sheet);
         }
 
         [Fact]
