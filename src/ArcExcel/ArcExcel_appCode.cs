@@ -345,14 +345,16 @@ namespace ArcExcel
                                 subtypeDomain = subtypes.get_Domain(currentSubtype, fieldList_fullName[mn]); // mn
                                 if (subtypeDomain != null)
                                 {
+                                    // The raw value stays unless a coded value matches it, as
+                                    // with a range domain.
+                                    layerData[x, y] = DetermineValidData(pRow.get_Value(fieldIndex).ToString(), dataType);
                                     cvDomainSub = subtypeDomain as ICodedValueDomain2;
 
                                     if (cvDomainSub != null)
                                     {
                                         // When the first code does not match, the raw value is
                                         // written; a later matching code overwrites it and breaks.
-                                        // So the raw value stays only when no code matches. With a
-                                        // CodeCount of zero, nothing is written.
+                                        // So the raw value stays only when no code matches.
                                         for (int j = 0; j < cvDomainSub.CodeCount; j++)
                                         {
                                             if (cvDomainSub.get_Value(j).Equals(pRow.get_Value(fieldIndex)))
@@ -382,8 +384,9 @@ namespace ArcExcel
                             }
                             else if (cvDomain != null)
                             {
-                                // If no coded value equals the row value, this branch writes
-                                // nothing and the cell stays null. This includes a null row value.
+                                // The raw value stays when no coded value equals it, as with a
+                                // null row value.
+                                layerData[x, y] = DetermineValidData(pRow.get_Value(fieldIndex).ToString(), dataType);
                                 for (int i = 0; i < cvDomain.CodeCount; i++)
                                 {
                                     // Equals compares boxed values, so a code stored as a
@@ -432,6 +435,7 @@ namespace ArcExcel
 
                             if (cvDomain != null)
                             {
+                                layerData[x, y] = DetermineValidData(pRow.get_Value(fieldIndex).ToString(), dataType);
                                 for (int i = 0; i < cvDomain.CodeCount; i++)
                                 {
                                     if (cvDomain.get_Value(i).Equals(pRow.get_Value(fieldIndex)))
@@ -558,6 +562,9 @@ namespace ArcExcel
                                     subtypeDomain = subtypes.get_Domain(currentSubtype, pRow.Fields.get_Field(fieldIndex).Name);
                                     if (subtypeDomain != null)
                                     {
+                                        // The raw value stays unless a coded value matches it.
+                                        fieldValueUD = pRow.get_Value(fieldIndex);
+                                        layerData[x, y] = inputCSV ? fieldValueUD : DetermineValidData(fieldValueUD.ToString(), dataType);
                                         cvDomainSub = subtypeDomain as ICodedValueDomain2;
 
                                         if (cvDomainSub != null)
@@ -616,6 +623,8 @@ namespace ArcExcel
                                 }
                                 else if (cvDomain != null)
                                 {
+                                    fieldValueUD = pRow.get_Value(fieldIndex);
+                                    layerData[x, y] = inputCSV ? fieldValueUD : DetermineValidData(fieldValueUD.ToString(), dataType);
                                     for (int i = 0; i < cvDomain.CodeCount; i++)
                                     {
                                         if (cvDomain.get_Value(i).Equals(pRow.get_Value(fieldIndex)))
@@ -687,6 +696,8 @@ namespace ArcExcel
 
                                 if (cvDomain != null)
                                 {
+                                    fieldValueUD = pRow.get_Value(fieldIndex);
+                                    layerData[x, y] = inputCSV ? fieldValueUD : DetermineValidData(fieldValueUD.ToString(), dataType);
                                     for (int i = 0; i < cvDomain.CodeCount; i++)
                                     {
                                         if (cvDomain.get_Value(i).Equals(pRow.get_Value(fieldIndex)))

@@ -1,6 +1,6 @@
 // Stand-in for ArcObjects (see ArcObjects.cs): plain in-memory classes for the application, its
 // document and map, layers, standalone tables, tables and feature classes with their fields, rows,
-// cursors, selection sets, coded-value domains, subtypes and workspaces.
+// cursors, selection sets, coded-value and range domains, subtypes and workspaces.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -44,6 +44,9 @@ namespace ESRI.ArcGIS.Geodatabase
         public object get_Value(int index) { return codes[index].Key; }
         public string get_Name(int index) { return codes[index].Value; }
     }
+
+    /// <summary>A domain of values between a minimum and a maximum; it gives no descriptions.</summary>
+    public class RangeDomain : IDomain { }
 
     public class Field : IField
     {

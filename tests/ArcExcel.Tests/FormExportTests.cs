@@ -17,6 +17,7 @@ namespace ArcExcel.Tests
             TestHost.Open();
             using (FormDriver form = new FormDriver())
             {
+                ((FeatureClass)TestHost.WellsLayer.FeatureClass).AddRow(4, null, null, 9, 10.0, "Lee", "", 1);
                 form.Choose("Wells");
                 form.ClickField(0);
                 form.ClickField(0);
@@ -32,7 +33,8 @@ namespace ArcExcel.Tests
                     "Pump Type\tStatus\tOwner",
                     "Hand\tActive\tSmith",
                     "Submersible\tAbandoned\t'0042",
-                    "Electric\t\tJones"
+                    "Electric\t\tJones",
+                    "1\t9\tLee"
                 }, form.ExportToExcel());
             }
         }

@@ -33,7 +33,7 @@ namespace ArcExcel.Tests
         /// <summary>
         /// Opens a new copy of the test map and loads the add-in into the application as ArcMap
         /// does. The map: a geodatabase layer "Wells" on the feature class WELLS, with a shape
-        /// field, a subtype field, a coded-value domain, a domain that differs by subtype and a
+        /// field, a subtype field, a coded-value domain, a range domain, a domain that differs by subtype and a
         /// hidden field; a group layer holding the shapefile layer "Roads" and a group layer in
         /// turn; and the standalone table INSPECTIONS.
         /// </summary>
@@ -47,7 +47,7 @@ namespace ArcExcel.Tests
                 new Field("SHAPE", "Shape", esriFieldType.esriFieldTypeGeometry),
                 new Field("WELL_TYPE", "Well Type", esriFieldType.esriFieldTypeInteger),
                 new Field("STATUS", "Status", esriFieldType.esriFieldTypeInteger, status),
-                new Field("DEPTH", "Depth", esriFieldType.esriFieldTypeDouble),
+                new Field("DEPTH", "Depth", esriFieldType.esriFieldTypeDouble, new RangeDomain()),
                 new Field("OWNER", "Owner", esriFieldType.esriFieldTypeString),
                 new Field("NOTES", "Notes", esriFieldType.esriFieldTypeString),
                 new Field("PUMP", "Pump Type", esriFieldType.esriFieldTypeInteger)),
