@@ -82,7 +82,7 @@ namespace ArcExcel
                     geodatabase = true;
 
                     // Subtypes are read only through a feature layer. A standalone table in a
-                    // geodatabase leaves subtypes and subtypeFieldIndex at their earlier values.
+                    // geodatabase is exported without subtypes.
                     if (featureLayer != null)
                     {
                         subtypes = (ISubtypes)featureLayer.FeatureClass;
@@ -91,6 +91,7 @@ namespace ArcExcel
                     }
                     else
                     {
+                        subtypeFieldIndex = -1;
                         selectedItemName = dataSource.Name;
                     }
 
