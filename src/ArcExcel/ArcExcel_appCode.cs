@@ -954,11 +954,11 @@ namespace ArcExcel
                     {
                         if (i == inputCheckedFields.Length - 1)
                         {
-                            file.Write("{0}", inputCheckedFields[i]);
+                            file.Write("{0}", CsvValue(inputCheckedFields[i]));
                         }
                         else
                         {
-                            file.Write("{0},", inputCheckedFields[i]);
+                            file.Write("{0},", CsvValue(inputCheckedFields[i]));
                         }
                     }
                     #endregion Field Headers
@@ -974,13 +974,11 @@ namespace ArcExcel
                         {
                             if (j == layerData.GetUpperBound(1))
                             {
-                                file.Write(layerData[i, j]);
+                                file.Write(CsvValue(layerData[i, j]));
                             }
                             else
                             {
-                                // Values are written unquoted. A comma or line break inside a
-                                // value shifts the columns in the output.
-                                file.Write(layerData[i, j] + ",");
+                                file.Write(CsvValue(layerData[i, j]) + ",");
                             }
                         }
                     }
@@ -993,6 +991,17 @@ namespace ArcExcel
                 MessageBox.Show(ex.Message);
             }
         } // Ends ExportToCSV
+
+        // Quotes a value that holds a comma, quote or line break, with its quotes doubled, so it stays one CSV field.
+        private static string CsvValue(object value)
+        {
+            string text = Convert.ToString(value);
+            if (text.IndexOfAny(new[] { ',', '"', '\r', '\n' }) < 0)
+            {
+                return text;
+            }
+            return "\"" + text.Replace("\"", "\"\"") + "\"";
+        } // Ends CsvValue
 
         // Used for when there are multiple active data frames and need to determine index number
         public int GetIndexNumberFromSelectedItem(IActiveView activeView, string itemName)

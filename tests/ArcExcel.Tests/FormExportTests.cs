@@ -134,6 +134,7 @@ namespace ArcExcel.Tests
         {
             TestHost.Open();
             string path = @"C:\Users\" + Environment.UserName + @"\Desktop\" + "WELLS" + ".csv";
+            ((FeatureClass)TestHost.WellsLayer.FeatureClass).AddRow(4, null, 1, 1, 10.0, "Lee, \"Doc\"", "", 1);
             using (FormDriver form = new FormDriver())
             {
                 form.Choose("Wells");
@@ -145,7 +146,7 @@ namespace ArcExcel.Tests
             }
             try
             {
-                Assert.Equal("OBJECTID,Owner\n1,Smith\n2,0042\n3,Jones".Replace("\n", Environment.NewLine), File.ReadAllText(path));
+                Assert.Equal("OBJECTID,Owner\n1,Smith\n2,0042\n3,Jones\n4,\"Lee, \"\"Doc\"\"\"".Replace("\n", Environment.NewLine), File.ReadAllText(path));
             }
             finally
             {
