@@ -280,10 +280,16 @@ namespace ArcExcel
                 {
                     try
                     {
-                       ICompositeLayer pCLayer =
-                            (ICompositeLayer)mxDocument.FocusMap.get_Layer(i);
-                       for (int x = 0; x < pCLayer.Count; x++)
+                       // Group layers met on the way are searched in turn, so a layer at any depth is found.
+                       List<ICompositeLayer> groups = new List<ICompositeLayer> { (ICompositeLayer)mxDocument.FocusMap.get_Layer(i) };
+                       for (int g = 0; g < groups.Count; g++)
+                       for (int x = 0; x < groups[g].Count; x++)
                        {
+                           ICompositeLayer pCLayer = groups[g];
+                           if (pCLayer.get_Layer(x) is ICompositeLayer)
+                           {
+                               groups.Add((ICompositeLayer)pCLayer.get_Layer(x));
+                           }
                            if (layerDropDown.SelectedItem.ToString() == pCLayer.get_Layer(x).Name)
                            {
                                currentSelectedTable =
@@ -343,6 +349,11 @@ namespace ArcExcel
             dataSource = (IDataset) currentSelectedTable;
             fieldsCheckBox.Items.Clear();
             tableFields = (ITableFields)displayTable;
+            // A group layer or other item without a table leaves the list empty.
+            if (currentSelectedTable == null)
+            {
+                return;
+            }
 
             for (i = 0; i < currentSelectedTable.Fields.FieldCount; i++)
             {

@@ -41,6 +41,11 @@ namespace ArcExcel.Tests
                 form.Choose("INSPECTIONS");
                 Assert.Equal(new[] { "<Select All>", "OBJECTID", "Well", "Result" }, form.Items);
 
+                form.Choose("Street lamps along the northern county highway");
+                Assert.Equal(new[] { "<Select All>", "FID", "NAME", "LANES" }, form.Items);
+                form.Choose("Utilities");
+                Assert.Empty(form.Items);
+
                 form.Click("chkBx_fieldAlias");
                 form.Choose("Wells");
                 Assert.Equal(WellNames, form.Items);
