@@ -229,6 +229,7 @@ namespace ArcExcel
                     width = newWidth;
                 }
             }
+            g.Dispose();
             senderComboBox.DropDownWidth = width;
         }
         #endregion
@@ -562,6 +563,7 @@ namespace ArcExcel
                 return; // Index out of range - nothing to do
 
             object selected = fieldsCheckBox.SelectedItem;
+            bool selectedChecked = fieldsCheckBox.GetItemChecked(fieldsCheckBox.SelectedIndex);
 
             // Removing removable element
             fieldsCheckBox.Items.Remove(selected);
@@ -570,9 +572,8 @@ namespace ArcExcel
 
             // Restore selection
             fieldsCheckBox.SetSelected(newIndex, true);
-            // Remove and Insert drop the item's check state, so the moved field is checked again
-            // whatever its state was before.
-            fieldsCheckBox.SetItemChecked(newIndex, true);
+            // Remove and Insert drop the item's check state, so it is set back as it was.
+            fieldsCheckBox.SetItemChecked(newIndex, selectedChecked);
         }
         #endregion
         #region Determine name to save
@@ -684,9 +685,10 @@ namespace ArcExcel
 
                 Cursor = Cursors.Default;
             }
-            catch
+            catch (Exception ex)
             {
                 Cursor = Cursors.Default;
+                MessageBox.Show(ex.Message);
             }
         }
         #endregion
@@ -802,9 +804,10 @@ namespace ArcExcel
 
                 Cursor = Cursors.Default;
             }
-            catch
+            catch (Exception ex)
             {
                 Cursor = Cursors.Default;
+                MessageBox.Show(ex.Message);
             }
 
            

@@ -93,7 +93,7 @@ namespace ArcExcel.Tests
                 Assert.DoesNotContain("Status", form.Checked);
                 form.Click("btnUp");
                 Assert.Equal(new[] { "<Select All>", "OBJECTID", "Status", "Well Type" }, form.Items.Take(4));
-                Assert.Contains("Status", form.Checked);
+                Assert.DoesNotContain("Status", form.Checked);
                 form.Click("btnDown");
                 form.Click("btnDown");
                 Assert.Equal(new[] { "Well Type", "Depth", "Status" }, form.Items.Skip(2).Take(3));
