@@ -511,8 +511,6 @@ namespace ArcExcel
 
                         do
                         {
-                            int mn = 0; // aliases - mn
-
                             foreach (string covert in inputCheckedFields)
                             {
                                 // Pull valid values from the selected item
@@ -663,7 +661,6 @@ namespace ArcExcel
                                 }
 
                                 y = y + 1;
-                                mn = mn + 1;
                             }
                             pRow = tableCursor.NextRow();
                             x = x + 1;
