@@ -53,7 +53,7 @@ namespace ArcExcel
         {
             try { 
                 int cnter = 0;
-                string selectedItemAlias;
+                string fieldAlias;
                 string tempFieldNameFull;
 
                 System.Collections.ArrayList tempAliasList = new System.Collections.ArrayList();
@@ -110,14 +110,14 @@ namespace ArcExcel
                 // fields to list fields in the same order.
                 for (cnter = 0; cnter < currentSelectedTable.Fields.FieldCount; cnter++)
                 {
-                    selectedItemAlias = currentSelectedTable.Fields.get_Field(cnter).AliasName; // alias
+                    fieldAlias = currentSelectedTable.Fields.get_Field(cnter).AliasName; // alias
                     tempFieldNameFull = currentSelectedTable.Fields.get_Field(cnter).Name; // comparisson
                     fieldInfo = (FieldInfo)tableFields.get_FieldInfo(cnter);
 
                     // Ditches other un-needed fields. Similar strings because of some funky stuff with shp string to match exactly
-                    if (selectedItemAlias != "SHAPE" && selectedItemAlias != "Shape" && selectedItemAlias != selectedItemName + ".Shape" && selectedItemAlias != "arc:Shape" && fieldInfo.Visible == true)
+                    if (fieldAlias != "SHAPE" && fieldAlias != "Shape" && fieldAlias != selectedItemName + ".Shape" && fieldAlias != "arc:Shape" && fieldInfo.Visible == true)
                     {
-                        tempAliasList.Add(selectedItemAlias);
+                        tempAliasList.Add(fieldAlias);
                         tempFullList.Add(tempFieldNameFull);
                     }
                 }
@@ -307,10 +307,10 @@ namespace ArcExcel
                     {
                         int mn = 0; // aliases - mn
 
-                        foreach (string covert in fieldListAlias)
+                        foreach (string fieldAlias in fieldListAlias)
                         {
                             // Pull valid values from the selected item
-                            int fieldIndex = pRow.Fields.FindFieldByAliasName(covert);
+                            int fieldIndex = pRow.Fields.FindFieldByAliasName(fieldAlias);
                             dataType = pRow.Fields.get_Field(fieldIndex).Type.ToString();
                             // The domain is taken from currentSelectedTable by the index found on
                             // the row's fields. This assumes the cursor rows and the table have
@@ -426,9 +426,9 @@ namespace ArcExcel
                     do
                     {
 
-                        foreach (string covert in fieldListAlias)
+                        foreach (string fieldAlias in fieldListAlias)
                         {
-                            int fieldIndex = pRow.Fields.FindFieldByAliasName(covert);
+                            int fieldIndex = pRow.Fields.FindFieldByAliasName(fieldAlias);
                             dataType = pRow.Fields.get_Field(fieldIndex).Type.ToString();
                             fieldDomain = currentSelectedTable.Fields.get_Field(fieldIndex).Domain;
 
@@ -469,9 +469,9 @@ namespace ArcExcel
                 #region non geodatabase 
                 do
                 {
-                    foreach (string covert in fieldListAlias)
+                    foreach (string fieldAlias in fieldListAlias)
                     {
-                        int fieldIndex = pRow.Fields.FindFieldByAliasName(covert);
+                        int fieldIndex = pRow.Fields.FindFieldByAliasName(fieldAlias);
                         dataType = pRow.Fields.get_Field(fieldIndex).Type.ToString();
                         object correctValue = pRow.get_Value(fieldIndex);
                         object correctValue2 = DetermineValidData(correctValue.ToString(), dataType);
@@ -511,7 +511,7 @@ namespace ArcExcel
 
                         do
                         {
-                            foreach (string covert in inputCheckedFields)
+                            foreach (string checkedField in inputCheckedFields)
                             {
                                 // Pull valid values from the selected item
                                 int fieldIndex;
@@ -522,11 +522,11 @@ namespace ArcExcel
                                 // catches that.
                                 if (inputAlias == true)
                                 {
-                                    fieldIndex = pRow.Fields.FindFieldByAliasName(covert);
+                                    fieldIndex = pRow.Fields.FindFieldByAliasName(checkedField);
                                 }
                                 else
                                 {
-                                    fieldIndex = pRow.Fields.FindField(covert);
+                                    fieldIndex = pRow.Fields.FindField(checkedField);
                                 }
                                 
                                 dataType = pRow.Fields.get_Field(fieldIndex).Type.ToString();
@@ -674,17 +674,17 @@ namespace ArcExcel
                         do
                         {
                             // pull valid values from the selected item
-                            foreach (string covert in inputCheckedFields)
+                            foreach (string checkedField in inputCheckedFields)
                             {
                                 int fieldIndex;
 
                                 if (inputAlias == true)
                                 {
-                                    fieldIndex = pRow.Fields.FindFieldByAliasName(covert);
+                                    fieldIndex = pRow.Fields.FindFieldByAliasName(checkedField);
                                 }
                                 else
                                 {
-                                    fieldIndex = pRow.Fields.FindField(covert);
+                                    fieldIndex = pRow.Fields.FindField(checkedField);
                                 }
 
                                 dataType = pRow.Fields.get_Field(fieldIndex).Type.ToString();
@@ -747,17 +747,17 @@ namespace ArcExcel
                     #region no subdomains
                     do
                     {
-                        foreach (string covert in inputCheckedFields)
+                        foreach (string checkedField in inputCheckedFields)
                         {
                             int fieldIndex;
 
                             if (inputAlias == true)
                             {
-                                fieldIndex = pRow.Fields.FindFieldByAliasName(covert);
+                                fieldIndex = pRow.Fields.FindFieldByAliasName(checkedField);
                             }
                             else
                             {
-                                fieldIndex = pRow.Fields.FindField(covert);
+                                fieldIndex = pRow.Fields.FindField(checkedField);
                             }
 
                             dataType = pRow.Fields.get_Field(fieldIndex).Type.ToString();
@@ -787,17 +787,17 @@ namespace ArcExcel
                 #region non geodatabase 
                 do
                 {
-                    foreach (string covert in inputCheckedFields)
+                    foreach (string checkedField in inputCheckedFields)
                     {
                         int fieldIndex;
 
                         if (inputAlias == true)
                         {
-                            fieldIndex = pRow.Fields.FindFieldByAliasName(covert);
+                            fieldIndex = pRow.Fields.FindFieldByAliasName(checkedField);
                         }
                         else
                         {
-                            fieldIndex = pRow.Fields.FindField(covert);
+                            fieldIndex = pRow.Fields.FindField(checkedField);
                         }
 
                         dataType = pRow.Fields.get_Field(fieldIndex).Type.ToString();
