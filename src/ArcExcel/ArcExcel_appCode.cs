@@ -305,8 +305,6 @@ namespace ArcExcel
                     #region subtype
                     do
                     {
-                        int mn = 0; // aliases - mn
-
                         foreach (string fieldAlias in fieldListAlias)
                         {
                             // Pull valid values from the selected item
@@ -340,10 +338,9 @@ namespace ArcExcel
                             else if (tempSubtypeValue != "")
                             {
                                 currentSubtype = int.Parse(tempSubtypeValue);
-                                // fieldList_fullName[mn] only lines up with the current alias
-                                // because both arrays were built together in GetFieldList. mn must
-                                // advance in step with y.
-                                subtypeDomain = subtypes.get_Domain(currentSubtype, fieldList_fullName[mn]); // mn
+                                // fieldList_fullName[y] only lines up with the current alias
+                                // because both arrays were built together in GetFieldList.
+                                subtypeDomain = subtypes.get_Domain(currentSubtype, fieldList_fullName[y]);
                                 if (subtypeDomain != null)
                                 {
                                     // The raw value stays unless a coded value matches it, as
@@ -410,7 +407,6 @@ namespace ArcExcel
                             }
 
                             y = y + 1;
-                            mn = mn + 1;
                         }
                         // x is the output row. layerData was sized from RowCount or the selection
                         // count, so a cursor that returns more rows than that overflows the array.
