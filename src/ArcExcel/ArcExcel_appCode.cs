@@ -329,9 +329,7 @@ namespace ArcExcel
                                     // here is caught in PopulateLayerArray, which drops the
                                     // partial data.
                                     currentSubtype = int.Parse(tempSubtypeValue);
-                                    object subtypeName = subtypes.get_SubtypeName(currentSubtype);
-                                    object correctValue = DetermineValidData(subtypeName.ToString(), dataType);
-                                    layerData[x, y] = correctValue;
+                                    layerData[x, y] = DetermineValidData(subtypes.get_SubtypeName(currentSubtype).ToString(), dataType);
                                 }
                             }
                             // If null is not inputted into the array
@@ -357,17 +355,12 @@ namespace ArcExcel
                                         {
                                             if (cvDomainSub.get_Value(j).Equals(pRow.get_Value(fieldIndex)))
                                             {
-                                                object correctValueSub = cvDomainSub.get_Name(j);
-                                                object correctValueSub2 = DetermineValidData(correctValueSub.ToString(), dataType);
-                                                
-                                                layerData[x, y] = correctValueSub2;
+                                                layerData[x, y] = DetermineValidData(cvDomainSub.get_Name(j).ToString(), dataType);
                                                 break;
                                             }
                                             else
                                             {
-                                                object correctValueSub = pRow.get_Value(fieldIndex);
-                                                object correctValueSub2 = DetermineValidData(correctValueSub.ToString(), dataType);
-                                                layerData[x, y] = correctValueSub2;
+                                                layerData[x, y] = DetermineValidData(pRow.get_Value(fieldIndex).ToString(), dataType);
                                             }
                                         }
 
@@ -375,9 +368,7 @@ namespace ArcExcel
                                 }
                                 else
                                 {
-                                    object correctValueSub = pRow.get_Value(fieldIndex);
-                                    object correctValueSub2 = DetermineValidData(correctValueSub.ToString(), dataType);
-                                    layerData[x, y] = correctValueSub2;
+                                    layerData[x, y] = DetermineValidData(pRow.get_Value(fieldIndex).ToString(), dataType);
                                 }                                
                             }
                             else if (cvDomain != null)
@@ -392,18 +383,14 @@ namespace ArcExcel
                                     // For example, a short code never equals an int value.
                                     if (cvDomain.get_Value(i).Equals(pRow.get_Value(fieldIndex)))
                                     {
-                                        object correctValue = cvDomain.get_Name(i);
-                                        object correctValue2 = DetermineValidData(correctValue.ToString(), dataType);
-                                        layerData[x, y] = correctValue2;
+                                        layerData[x, y] = DetermineValidData(cvDomain.get_Name(i).ToString(), dataType);
                                         break;
                                     }
                                 }
                             }
                             else
                             {
-                                object correctValue = pRow.get_Value(fieldIndex);
-                                object correctValue2 = DetermineValidData(correctValue.ToString(), dataType);
-                                layerData[x, y] = correctValue2;
+                                layerData[x, y] = DetermineValidData(pRow.get_Value(fieldIndex).ToString(), dataType);
                             }
 
                             y = y + 1;
@@ -437,18 +424,14 @@ namespace ArcExcel
                                 {
                                     if (cvDomain.get_Value(i).Equals(pRow.get_Value(fieldIndex)))
                                     {
-                                        object correctValue = cvDomain.get_Name(i);
-                                        object correctValue2 = DetermineValidData(correctValue.ToString(), dataType);
-                                        layerData[x, y] = correctValue2;
+                                        layerData[x, y] = DetermineValidData(cvDomain.get_Name(i).ToString(), dataType);
                                         break;
                                     }
                                 }
                             }
                             else
                             {
-                                object correctValue = pRow.get_Value(fieldIndex);
-                                object correctValue2 = DetermineValidData(correctValue.ToString(), dataType);
-                                layerData[x, y] = correctValue2;
+                                layerData[x, y] = DetermineValidData(pRow.get_Value(fieldIndex).ToString(), dataType);
                             }
 
                             y = y + 1;
@@ -469,9 +452,7 @@ namespace ArcExcel
                     {
                         int fieldIndex = pRow.Fields.FindFieldByAliasName(fieldAlias);
                         dataType = pRow.Fields.get_Field(fieldIndex).Type.ToString();
-                        object correctValue = pRow.get_Value(fieldIndex);
-                        object correctValue2 = DetermineValidData(correctValue.ToString(), dataType);
-                        layerData[x, y] = correctValue2;
+                        layerData[x, y] = DetermineValidData(pRow.get_Value(fieldIndex).ToString(), dataType);
                         y = y + 1;
                     }
                     pRow = tableCursor.NextRow();
