@@ -242,7 +242,6 @@ namespace ArcExcel
         {
             // When the CSV flag is true, raw field objects are stored without the apostrophe
             // prefix, which only matters to Excel.
-            bool def = inputCSV;
 
             if (inputDisplayTable == null)
             {
@@ -267,7 +266,7 @@ namespace ArcExcel
                 layerData = new object[featureCount, inputCheckedFields.Length];
                 tableCursor = currentSelectedTable.Search(query, true);
 
-                LoopThruLayer_AppJob(inputCheckedFields, inputAlias, inputSubDomain, def);
+                LoopThruLayer_AppJob(inputCheckedFields, inputAlias, inputSubDomain, inputCSV);
             }
             // Use the Display Selection.
             else
@@ -276,7 +275,7 @@ namespace ArcExcel
                 selectionSet.Search(null, true, out cursor);
                 tableCursor = cursor;
 
-                LoopThruLayer_AppJob(inputCheckedFields, inputAlias, inputSubDomain, def);
+                LoopThruLayer_AppJob(inputCheckedFields, inputAlias, inputSubDomain, inputCSV);
             }
         } // Ends PopulateLayerArray_AppJob
 
@@ -807,14 +806,12 @@ namespace ArcExcel
             {
                 Microsoft.Office.Interop.Excel.Application xlApp = new Microsoft.Office.Interop.Excel.Application();
                 Microsoft.Office.Interop.Excel.Workbook xlWorkbook;
-                Microsoft.Office.Interop.Excel.Worksheet xlWorksheet = default(Microsoft.Office.Interop.Excel.Worksheet);
-                Microsoft.Office.Interop.Excel.Range xlRange;
+                Microsoft.Office.Interop.Excel.Worksheet xlWorksheet;
 
                 xlApp.DisplayAlerts = true;
                 xlWorkbook = xlApp.Workbooks.Add(System.Reflection.Missing.Value);
                 xlWorksheet = (Worksheet)xlWorkbook.Worksheets[1];
 
-                xlRange = xlWorksheet.Cells;
                 xlWorksheet.Name = name;
 
                 // Input Field Headers
