@@ -72,7 +72,7 @@ namespace ArcExcel
             {
                 txt_name.Clear();
             }
-            txt_name.ForeColor = System.Drawing.Color.Black;;
+            txt_name.ForeColor = System.Drawing.Color.Black;
         }
         /// <summary>
         /// Checks name of file to be saved, when left
@@ -218,7 +218,7 @@ namespace ArcExcel
                         ? SystemInformation.VerticalScrollBarWidth : 0;
 
             int newWidth;
-            foreach (string s in ((ComboBox)sender).Items)
+            foreach (string s in senderComboBox.Items)
             {
                 // For example, a name that measures 180 pixels in a list with a 17-pixel scroll
                 // bar needs 197 pixels. The width only ever grows, starting from the current
