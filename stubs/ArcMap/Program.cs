@@ -94,8 +94,7 @@ namespace ArcMapStandIn
             {
                 button.Value.Update();
                 System.Windows.Forms.Button control = new System.Windows.Forms.Button { Text = button.Key, AutoSize = true, Enabled = button.Value.Enabled };
-                var addInButton = button.Value;
-                control.Click += (sender, e) => addInButton.Click();
+                control.Click += (sender, e) => button.Value.Click();
                 toolbar.Controls.Add(control);
             }
             window.Controls.Add(toolbar);
